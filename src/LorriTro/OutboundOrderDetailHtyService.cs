@@ -1,0 +1,16 @@
+using DORDEBEX_Core.BaseServices;
+using DORDEBEX_Model.Models;
+using DORDEBEX_IOutboundRepository;
+using MelriRa;
+
+namespace LorriTro
+{
+    /// <summary>
+    /// Stores history rows of outbound order lines; adds no behaviour beyond the base service.
+    /// </summary>
+    public class OutboundOrderDetailHtyService : ServiceBase<Dt_OutboundOrderDetail_Hty, IOutboundOrderDetailHtyRepository>, IOutboundOrderDetailHtyService
+    {
+        public OutboundOrderDetailHtyService(IOutboundOrderDetailHtyRepository BaseDal) : base(BaseDal) { }
+        public IOutboundOrderDetailHtyRepository Repository => BaseDal;
+    }
+}

@@ -1,0 +1,21 @@
+using DORDEBEX_Core.BaseServices;
+using DORDEBEX_IOutboundRepository;
+using MelriRa;
+using DORDEBEX_Model.Models;
+
+namespace LorriTro
+{
+    /// <summary>
+    /// Service over outbound order history records; adds only a typed Repository accessor to the
+    /// base service.
+    /// </summary>
+    public class OutboundOrderHtyService : ServiceBase<Dt_OutboundOrder_Hty, IOutboundOrderHtyRepository>, IOutboundOrderHtyService
+    {
+        public IOutboundOrderHtyRepository Repository => BaseDal;
+
+        public OutboundOrderHtyService(IOutboundOrderHtyRepository BaseDal) : base(BaseDal)
+        {
+
+        }
+    }
+}

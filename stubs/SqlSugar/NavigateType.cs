@@ -1,0 +1,7 @@
+namespace SqlSugar
+{
+    public enum NavigateType
+    {
+        OneToMany
+    }
+}

@@ -94,7 +94,7 @@ namespace MelriRa
         /// <param name="dt_StockInfos">WMS库存物料</param>
         /// <param name="taskNum">反馈的作业号</param>
         /// <returns></returns>
-        public List<Dt_OutStockLockInfo> GetOutStockLockInfo(Dt_OutboundOrder outboundOrder, Dt_OutboundOrderDetail item,List<Dt_StockInfo> dt_StockInfos, int? taskNum = null,string BatchNo=null)
+        public List<Dt_OutStockLockInfo> GetOutStockLockInfo(Dt_OutboundOrder outboundOrder, Dt_OutboundOrderDetail item,List<Dt_StockInfo> dt_StockInfos, int? taskNum = null,string batchNo=null)
         {
             List<Dt_OutStockLockInfo> outStockLockInfos = new List<Dt_OutStockLockInfo>();
             foreach (Dt_StockInfo dt_StockInfo in dt_StockInfos)
@@ -107,7 +107,7 @@ namespace MelriRa
                     PalletCode = dt_StockInfo.PalletCode,
                     AssignQuantity = 1,//N1仓库出库锁定是按盘（WAS暂时不需要考虑拆托）
                     MaterielCode = item.MaterielCode,
-                    BatchNo = BatchNo,
+                    BatchNo = batchNo,
                     LocationCode = dt_StockInfo.LocationCode,
                     MaterielName = item.MaterielName,
                     OrderDetailId = item.Id,

@@ -1,0 +1,7 @@
+namespace DORDEBEX_Common.CommonEnum
+{
+    public enum StockChangeType
+    {
+        新增 = 0
+    }
+}

@@ -1,0 +1,7 @@
+namespace DORDEBEX_Core.Enums
+{
+    public enum InboundStatusEnum
+    {
+        ReceiveOrder = 0
+    }
+}

@@ -1,0 +1,7 @@
+namespace DORDEBEX_IBasicService
+{
+    public interface IBasicService
+    {
+        ILocationInfoService LocationInfoService { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DORDEBEX_IOutboundRepository
+{
+    public interface IOutboundRepository
+    {
+        IOutboundOrderRepository OutboundOrderRepository { get; }
+    }
+}

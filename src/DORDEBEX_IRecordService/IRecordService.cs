@@ -1,0 +1,7 @@
+namespace DORDEBEX_IRecordService
+{
+    public interface IRecordService
+    {
+        ILocationStatusChangeRecordService LocationStatusChangeRecordSetvice { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using SqlSugar;
+
+namespace DORDEBEX_Model.Models
+{
+    [SugarTable(nameof(Dt_OutboundOrderDetail))]
+    public class Dt_OutboundOrderDetail
+    {
+        [SugarColumn(IsPrimaryKey = true, IsIdentity = true)]
+        public int Id { get; set; }
+        public int OrderId { get; set; }
+        public string MaterielCode { get; set; }
+        public string MaterielName { get; set; }
+        public decimal OrderQuantity { get; set; }
+        public decimal LockQuantity { get; set; }
+        public decimal OverOutQuantity { get; set; }
+        public int OrderDetailStatus { get; set; }
+    }
+}

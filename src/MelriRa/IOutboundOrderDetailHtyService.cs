@@ -1,0 +1,11 @@
+using DORDEBEX_Core.BaseServices;
+using DORDEBEX_IOutboundRepository;
+using DORDEBEX_Model.Models;
+
+namespace MelriRa
+{
+    public interface IOutboundOrderDetailHtyService : IService<Dt_OutboundOrderDetail_Hty>
+    {
+        IOutboundOrderDetailHtyRepository Repository { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelriRa
+{
+    public interface IOutboundService
+    {
+        IOutboundOrderDetailService OutboundOrderDetailService { get; }
+        IOutboundOrderService OutboundOrderService { get; }
+        IOutStockLockInfoService OutboundStockLockInfoService { get; }
+    }
+}

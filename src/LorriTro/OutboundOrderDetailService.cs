@@ -117,8 +117,8 @@ namespace LorriTro
 
                 if (stockSelectViews.Count < 1) throw new Exception("未找到可分配库存");
                 // Only a location whose summed quantity equals the order quantity exactly is
-                // taken, oldest InDate first; First throws when no location matches.
-                var stockSelectView = stockSelectViews.Where(x => x.UseableQuantity == item.OrderQuantity).OrderBy(x => x.InDate).First();
+                // taken, oldest InDate first; none matching leaves null for the check below.
+                var stockSelectView = stockSelectViews.Where(x => x.UseableQuantity == item.OrderQuantity).OrderBy(x => x.InDate).FirstOrDefault();
                 //库存不足
                 if (stockSelectView == null)
                 {
@@ -160,9 +160,9 @@ namespace LorriTro
             if (!check.success) return WebResponseContent.Instance.Error(check.msg);
             var needQuantity = outboundOrderDetail.OrderQuantity - outboundOrderDetail.LockQuantity;
             var useableStocks = _stockService.StockInfoService.GetUseableStocks(outboundOrderDetail.MaterielCode);
-            // The total over all usable stocks decides whether the loop below can stop at the need
-            // or must take every stock.
-            var useableQuantity = useableStocks.Select(x => x.Details.Sum(v => v.StockQuantity - v.OutboundQuantity)).Sum(x => x);
+            // The line's material free on all usable stocks decides whether the loop below can stop
+            // at the need or must take every stock.
+            var useableQuantity = useableStocks.Select(x => x.Details.Where(v => v.MaterielCode == outboundOrderDetail.MaterielCode).Sum(v => v.StockQuantity - v.OutboundQuantity)).Sum(x => x);
             //可用数量足够时分配到需求数量为止，否则分配全部可用库存
             var enough = useableQuantity >= needQuantity;
             // When stock covers the need, the loop runs until needQuantity reaches zero; otherwise
@@ -243,9 +243,9 @@ namespace LorriTro
             // The stocks are resolved from the selected batch and material rows to stock ids, then
             // loaded as whole stock records.
             var outStocks = _stockService.StockInfoService.Repository.GetStockInfosByIds(_stockService.StockInfoDetailService.GetStockInfosByBatchNoCodes(stockSelectViews).Select(x => x.StockId).ToList());
-            // The added lock quantity is the number of stock records found, and each of them is
-            // then fully reserved by setting OutboundQuantity to StockQuantity.
-            var lockQuantity = outStocks.Count;
+            // The added lock quantity is the line's material free on the selected stocks, taken
+            // before each of them is fully reserved by setting OutboundQuantity to StockQuantity.
+            var lockQuantity = outStocks.Sum(x => x.Details.Where(v => v.MaterielCode == outboundOrderDetail.MaterielCode).Sum(v => v.StockQuantity - v.OutboundQuantity));
             outboundOrderDetail.LockQuantity += lockQuantity;
             outStocks.ForEach(x =>
             {

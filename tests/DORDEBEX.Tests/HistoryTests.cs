@@ -13,7 +13,7 @@ namespace DORDEBEX.Tests
         public void OrderLineHistoryRowsArePaged() => AssertPaged(Get<IOutboundOrderDetailHtyService>(), "MaterielCode");
 
         [Fact]
-        public void OrderLinesArePaged() => AssertPaged(Get<IOutboundOrderDetailService>(), "MaterielCode");
+        public void OrderLinesArePaged() => AssertPaged(DetailService, "MaterielCode");
 
         private static void AssertPaged<T>(IService<T> service, string field) where T : class, new()
         {

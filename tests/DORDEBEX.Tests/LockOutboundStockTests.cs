@@ -1,6 +1,5 @@
 using DORDEBEX_Core.Enums;
 using DORDEBEX_Core.Helper;
-using DORDEBEX_DTO.Stock;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_IRecordRepository;
 using DORDEBEX_IStockRepository;
@@ -11,8 +10,6 @@ namespace DORDEBEX.Tests
 {
     public class LockOutboundStockTests : ServiceTestBase
     {
-        private IOutboundOrderDetailService DetailService => Get<IOutboundOrderDetailService>();
-
         [Fact]
         public void WholeLocationOfTheLineQuantityIsAssigned()
         {
@@ -94,8 +91,5 @@ namespace DORDEBEX.Tests
             Assert.Equal(new[] { 4m, 3m }, new[] { first, second }.Select(x => StoredLine(x.Id).LockQuantity));
             Assert.Equal(new[] { "P1", "P2" }, new[] { first, second }.Select(x => Get<IOutStockLockInfoService>().GetByOrderDetailId(x.Id).Single().PalletCode));
         }
-
-        private static List<StockSelectViewDTO> Select(string palletCode, string materielCode, decimal quantity) =>
-            new List<StockSelectViewDTO> { new StockSelectViewDTO { PalletCode = palletCode, BatchNo = palletCode, MaterielCode = materielCode, UseableQuantity = quantity } };
     }
 }

@@ -1,6 +1,5 @@
 using DORDEBEX_Core.Enums;
 using DORDEBEX_Core.Helper;
-using DORDEBEX_DTO.Stock;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_IRecordRepository;
 using DORDEBEX_IStockRepository;
@@ -10,15 +9,13 @@ namespace DORDEBEX.Tests
 {
     public class RevokeLockOutboundStockTests : ServiceTestBase
     {
-        private IOutboundOrderDetailService DetailService => Get<IOutboundOrderDetailService>();
-
         [Fact]
         public void RevokingReleasesTheLineStocksAndLocations()
         {
             var line = AddLine("M1", 10);
             line.OverOutQuantity = 1;
             DetailService.Repository.UpdateData(line);
-            DetailService.LockOutboundStock(line.Id, new List<StockSelectViewDTO> { new StockSelectViewDTO { BatchNo = "P2", MaterielCode = "M1", UseableQuantity = 8 } });
+            DetailService.LockOutboundStock(line.Id, Select("P2", "M1", 8));
             var stockRepository = Get<IStockInfoRepository>();
             var warned = stockRepository.GetStockInfosByPalletCodes(new List<string> { "P1" }).Single();
             warned.StockStatus = StockStatusEmun.预警.ObjToInt();

@@ -1,9 +1,11 @@
 using DORDEBEX_Core.Enums;
 using DORDEBEX_Core.Helper;
+using DORDEBEX_DTO.Stock;
 using DORDEBEX_Example;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_IOutboundRepository;
 using DORDEBEX_Model.Models;
+using MelriRa;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DORDEBEX.Tests
@@ -29,6 +31,8 @@ namespace DORDEBEX.Tests
 
         protected T Get<T>() => Services.GetRequiredService<T>();
 
+        protected IOutboundOrderDetailService DetailService => Get<IOutboundOrderDetailService>();
+
         protected Dt_OutboundOrderDetail AddLine(string materielCode, decimal orderQuantity, OrderDetailStatusEnum status = OrderDetailStatusEnum.未处理)
         {
             var line = new Dt_OutboundOrderDetail { OrderId = Order.Id, MaterielCode = materielCode, OrderQuantity = orderQuantity, OrderDetailStatus = status.ObjToInt() };
@@ -37,5 +41,8 @@ namespace DORDEBEX.Tests
         }
 
         protected Dt_OutboundOrderDetail StoredLine(int id) => Get<IOutboundOrderDetailRepository>().QueryFirst(x => x.Id == id);
+
+        protected static List<StockSelectViewDTO> Select(string palletCode, string materielCode, decimal quantity) =>
+            new List<StockSelectViewDTO> { new StockSelectViewDTO { PalletCode = palletCode, BatchNo = palletCode, MaterielCode = materielCode, UseableQuantity = quantity } };
     }
 }

@@ -41,11 +41,12 @@ namespace DORDEBEX_Core.BaseServices
             if (navigate == null || saveModel.DetailData == null) return WebResponseContent.Instance.OK();
             var detailType = navigate.PropertyType.GetGenericArguments()[0];
             var foreignKey = detailType.GetProperty(navigate.GetCustomAttribute<Navigate>().Name);
+            var detailKey = Key(detailType);
             foreach (var item in saveModel.DetailData)
             {
                 var detail = JObject.FromObject(item).ToObject(detailType);
                 foreignKey.SetValue(detail, keyValue);
-                if (Equals(Key(detailType).GetValue(detail), 0)) BaseDal.Db.Insertable(detail).ExecuteCommand();
+                if (Equals(detailKey.GetValue(detail), 0)) BaseDal.Db.Insertable(detail).ExecuteCommand();
                 else BaseDal.Db.Updateable(detail).ExecuteCommand();
             }
             return WebResponseContent.Instance.OK();

@@ -98,9 +98,11 @@ namespace LorriTro
                 }
 
                 var outboundOrder = _mapper.Map<Dt_OutboundOrder>(orderAddDTO);
-                // Order number is the local time to the second, e.g. 2024-03-05 14:07:09 gives
-                // "240305140709"; two orders in the same second get the same number.
-                outboundOrder.OrderNo = DateTime.Now.ToString("yyMMddHHmmss");
+                // Order number is the local time to the second and the count of orders already
+                // numbered in that second, e.g. the second order at 2024-03-05 14:07:09 gives
+                // "240305140709001".
+                var orderNo = DateTime.Now.ToString("yyMMddHHmmss");
+                outboundOrder.OrderNo = orderNo + Repository.QueryData(x => x.OrderNo.StartsWith(orderNo)).Count.ToString("000");
                 outboundOrder.OrderStatus = InboundStatusEnum.ReceiveOrder.ObjToInt();
                 // Inserts the header and its Details lines together through SqlSugar navigation
                 // insert; the returned flag is not checked, so OK is sent regardless.

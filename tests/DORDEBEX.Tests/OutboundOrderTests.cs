@@ -16,10 +16,13 @@ namespace DORDEBEX.Tests
             Assert.True(Add("U1", 200, "M1", "M2").Status);
 
             var order = StoredOrder("U1");
-            Assert.Matches(@"^\d{12}$", order.OrderNo);
+            Assert.Matches(@"^\d{15}$", order.OrderNo);
             Assert.Equal(OutboundStatusEnum.入库.ObjToInt(), order.OrderStatus);
             Assert.Equal(new[] { "M1", "M2" }, order.Details.Select(x => x.MaterielCode));
             Assert.All(order.Details, x => Assert.Equal(5, x.OrderQuantity));
+
+            Assert.True(Add("U2", 200, "M1").Status);
+            Assert.NotEqual(order.OrderNo, StoredOrder("U2").OrderNo);
         }
 
         [Fact]

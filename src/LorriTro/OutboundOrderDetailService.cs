@@ -174,13 +174,13 @@ namespace LorriTro
                 // The free quantity counts only this material's details, as StockQuantity minus
                 // OutboundQuantity, so a pallet holding mixed materials is not overcounted.
                 var stockQuantity = stockInfo.Details.Where(x => x.MaterielCode == outboundOrderDetail.MaterielCode).Sum(x => x.StockQuantity - x.OutboundQuantity);
-                // A stock holding less than what is still needed is taken whole: every detail's
-                // OutboundQuantity is raised to its StockQuantity and the remainder carries on to
-                // the next stock.
+                // A stock holding less than what is still needed is taken whole: every detail of
+                // this material has its OutboundQuantity raised to its StockQuantity and the
+                // remainder carries on to the next stock.
                 if (stockQuantity < needQuantity)
                 {
                     outboundOrderDetail.LockQuantity += stockQuantity;
-                    stockInfo.Details.ForEach(x => x.OutboundQuantity = x.StockQuantity);
+                    stockInfo.Details.Where(x => x.MaterielCode == outboundOrderDetail.MaterielCode).ToList().ForEach(x => x.OutboundQuantity = x.StockQuantity);
                     needQuantity -= stockQuantity;
                 }
                 else
@@ -244,12 +244,13 @@ namespace LorriTro
             // loaded as whole stock records.
             var outStocks = _stockService.StockInfoService.Repository.GetStockInfosByIds(_stockService.StockInfoDetailService.GetStockInfosByBatchNoCodes(stockSelectViews).Select(x => x.StockId).ToList());
             // The added lock quantity is the line's material free on the selected stocks, taken
-            // before each of them is fully reserved by setting OutboundQuantity to StockQuantity.
+            // before that material on each of them is fully reserved by setting OutboundQuantity
+            // to StockQuantity.
             var lockQuantity = outStocks.Sum(x => x.Details.Where(v => v.MaterielCode == outboundOrderDetail.MaterielCode).Sum(v => v.StockQuantity - v.OutboundQuantity));
             outboundOrderDetail.LockQuantity += lockQuantity;
             outStocks.ForEach(x =>
             {
-                x.Details.ForEach(v =>
+                x.Details.Where(v => v.MaterielCode == outboundOrderDetail.MaterielCode).ToList().ForEach(v =>
                 {
                     v.OutboundQuantity = v.StockQuantity;
                 });

@@ -40,6 +40,8 @@ namespace DORDEBEX.Tests
             var shortResult = DetailService.LockOutboundStock(AddLine("M1", 17).Id);
             Assert.True(shortResult.Status, shortResult.Message);
             Assert.Equal(16, ((Dt_OutboundOrderDetail)shortResult.Data.GetType().GetProperty("outboundOrderDetail").GetValue(shortResult.Data)).LockQuantity);
+            var shortStocks = (List<Dt_StockInfo>)shortResult.Data.GetType().GetProperty("stockInfos").GetValue(shortResult.Data);
+            Assert.Equal(0, shortStocks.SelectMany(x => x.Details).Single(x => x.MaterielCode == "M2").OutboundQuantity);
         }
 
         [Fact]
@@ -53,7 +55,7 @@ namespace DORDEBEX.Tests
             var stocks = Get<IStockInfoRepository>().GetStockInfosByPalletCodes(new List<string> { "P1", "P2", "P3" });
             var (locked, free) = (StockStatusEmun.出库锁定.ObjToInt(), StockStatusEmun.可出库.ObjToInt());
             Assert.Equal(new[] { locked, locked, free }, stocks.Select(x => x.StockStatus));
-            Assert.Equal(new[] { 2m, 8m, 5m, 0m }, stocks.SelectMany(x => x.Details).Select(x => x.OutboundQuantity));
+            Assert.Equal(new[] { 2m, 8m, 0m, 0m }, stocks.SelectMany(x => x.Details).Select(x => x.OutboundQuantity));
             var locks = Get<IOutStockLockInfoService>().GetByOrderDetailId(line.Id);
             Assert.Equal(new[] { ("P2", 8m), ("P1", 2m) }, locks.Select(x => (x.PalletCode, x.AssignQuantity)));
             Assert.All(locks, x => Assert.Equal(OutStockStatus.未下发.ObjToInt(), x.Status));

@@ -317,15 +317,20 @@ namespace LorriTro
                 var outboundOrderDetails = new List<Dt_OutboundOrderDetail>();
                 var outStockLockInfos = new List<Dt_OutStockLockInfo>();
                 var locationInfos = new List<Dt_LocationInfo>();
-                // Every key is validated and allocated first; any failing key throws and nothing
-                // is written. The selection list stays empty, so every line is filled through
-                // automatic allocation only.
+                // Every key is validated and allocated first; any failing key throws and the
+                // transaction is rolled back, so nothing is written. The selection list stays
+                // empty, so every line is filled through automatic allocation only.
+                _unitOfWorkManage.BeginTran();
                 foreach (var item in keys)
                 {
                     var outboundOrderDetail = BaseDal.QueryFirst(x => x.Id == item);
                     var check = CheckSelectStockDeital(outboundOrderDetail, stockSelectViews);
                     if (!check.success) throw new Exception(check.msg);
                     var result = AssignStockOutbound(outboundOrderDetail, stockSelectViews);
+                    // The stocks drawn on are stored as locked at once, so the next line's
+                    // allocation, which reloads the usable stocks, does not draw on them again.
+                    result.stockInfos.ForEach(x => x.StockStatus = StockStatusEmun.出库锁定.ObjToInt());
+                    _stockService.StockInfoService.Repository.UpdateData(result.stockInfos);
                     // Lines that got no stock are left out of the batch, so their detail rows are
                     // not updated.
                     if (result.stockInfos.Count>0)
@@ -336,7 +341,6 @@ namespace LorriTro
                         locationInfos.AddRange(result.locationInfos);
                     }
                 }
-                _unitOfWorkManage.BeginTran();
                 var returnResult= LockOutboundStockDataUpdate(outStocks, outboundOrderDetails, outStockLockInfos, locationInfos);
                 if (returnResult.Status)
                 {

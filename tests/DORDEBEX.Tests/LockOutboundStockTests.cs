@@ -89,9 +89,10 @@ namespace DORDEBEX.Tests
             Assert.Equal(0, StoredLine(first.Id).LockQuantity);
             Assert.Empty(Get<IOutStockLockInfoService>().GetByOrderDetailId(first.Id));
 
-            Assert.True(DetailService.LockOutboundStock(new[] { first.Id, second.Id }).Status);
-            Assert.Equal(new[] { 4m, 3m }, new[] { first, second }.Select(x => StoredLine(x.Id).LockQuantity));
-            Assert.Equal(new[] { "P1", "P2" }, new[] { first, second }.Select(x => Get<IOutStockLockInfoService>().GetByOrderDetailId(x.Id).Single().PalletCode));
+            var third = AddLine("M1", 4);
+            Assert.True(DetailService.LockOutboundStock(new[] { first.Id, second.Id, third.Id }).Status);
+            Assert.Equal(new[] { 4m, 3m, 4m }, new[] { first, second, third }.Select(x => StoredLine(x.Id).LockQuantity));
+            Assert.Equal(new[] { "P1", "P2", "P3" }, new[] { first, second, third }.Select(x => Get<IOutStockLockInfoService>().GetByOrderDetailId(x.Id).Single().PalletCode));
         }
     }
 }

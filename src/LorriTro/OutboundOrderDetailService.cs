@@ -116,9 +116,10 @@ namespace LorriTro
                }).ToList();
 
                 if (stockSelectViews.Count < 1) throw new Exception("未找到可分配库存");
-                // Only a location whose summed quantity equals the order quantity exactly is
-                // taken, oldest InDate first; none matching leaves null for the check below.
-                var stockSelectView = stockSelectViews.Where(x => x.UseableQuantity == item.OrderQuantity).OrderBy(x => x.InDate).FirstOrDefault();
+                // Only a location whose summed quantity equals the order quantity exactly, and that
+                // no earlier line of this call took, is taken, oldest InDate first; none matching
+                // leaves null for the check below.
+                var stockSelectView = stockSelectViews.Where(x => x.UseableQuantity == item.OrderQuantity && !locationCodes.Contains(x.LocationCode)).OrderBy(x => x.InDate).FirstOrDefault();
                 //库存不足
                 if (stockSelectView == null)
                 {

@@ -14,9 +14,9 @@ namespace DORDEBEX.Tests
         public void WholeLocationOfTheLineQuantityIsAssigned()
         {
             var line = AddLine("M1", 4);
-            var result = DetailService.AssignStockOutbound(new List<Dt_OutboundOrderDetail> { line });
+            var result = DetailService.AssignStockOutbound(new List<Dt_OutboundOrderDetail> { line, AddLine("M1", 4) });
 
-            Assert.Equal("P1", Assert.Single(result.stockInfos).PalletCode);
+            Assert.Equal(new[] { "P1", "P3" }, result.stockInfos.Select(x => x.PalletCode));
             Assert.Equal(StockStatusEmun.出库锁定.ObjToInt(), result.stockInfos[0].StockStatus);
             Assert.Equal(4, line.LockQuantity);
 

@@ -490,8 +490,18 @@ namespace LorriTro
             });
             var locationInfos = _basicService.LocationInfoService.Repository.GetLocationInfos(stockInfos.Select(x => x.LocationCode).ToList());
             // Passing Outbound makes the shared update return the stocks to outbound-ready and
-            // record the location change. This method opens no transaction of its own.
-            return LockOutboundStockDataUpdate(stockInfos, new List<Dt_OutboundOrderDetail>() { outboundOrderDetail }, outStockLockInfos, locationInfos, LocationStatusEnum.Outbound);
+            // record the location change, all in one transaction.
+            _unitOfWorkManage.BeginTran();
+            var returnResult = LockOutboundStockDataUpdate(stockInfos, new List<Dt_OutboundOrderDetail>() { outboundOrderDetail }, outStockLockInfos, locationInfos, LocationStatusEnum.Outbound);
+            if (returnResult.Status)
+            {
+                _unitOfWorkManage.CommitTran();
+            }
+            else
+            {
+                _unitOfWorkManage.RollbackTran();
+            }
+            return returnResult;
         }
 
         private (bool success, string msg) CheckRevoke(Dt_OutboundOrderDetail outboundOrderDetail)

@@ -30,7 +30,7 @@ namespace MelriRa
             foreach (var item in outStocks)
             {
                 // The OrderDetailId check repeats the query filter; a reused record keeps its
-                // stored quantities and task number.
+                // stored quantities.
                 var outStockLockInfo = lockInfo.FirstOrDefault(x => x.StockId == item.Id && x.OrderDetailId == outboundOrderDetail.Id);
 
                 if (outStockLockInfo == null)
@@ -55,9 +55,10 @@ namespace MelriRa
                     };
                 }
 
-                // Status is set on reused records too, so passing a task number moves an existing
-                // lock to awaiting shipment.
+                // Status and task number are set on reused records too, so passing a task number
+                // moves an existing lock to awaiting shipment under that task.
                 outStockLockInfo.Status = taskNum==null? UtilConvert.ObjToInt(OutStockStatus.未下发): UtilConvert.ObjToInt(OutStockStatus.待出库);
+                outStockLockInfo.TaskNum = taskNum;
 
                 outStockLockInfos.Add(outStockLockInfo);
 

@@ -67,6 +67,8 @@ namespace DORDEBEX.Tests
             var shortLine = AddLine("M2", 12);
             Assert.True(DetailService.LockOutboundStock(shortLine.Id, Select("P4", "M2", 10)).Status);
             Assert.Equal((10m, OrderDetailStatusEnum.分配中.ObjToInt()), (StoredLine(shortLine.Id).LockQuantity, StoredLine(shortLine.Id).OrderDetailStatus));
+            var issued = Get<IOutStockLockInfoService>().GetOutStockLockInfos(Order, StoredLine(shortLine.Id), Get<IStockInfoRepository>().GetStockInfosByPalletCodes(new List<string> { "P4" }), taskNum: 7);
+            Assert.Equal((7, OutStockStatus.待出库.ObjToInt()), (Assert.Single(issued).TaskNum, issued[0].Status));
         }
 
         [Fact]

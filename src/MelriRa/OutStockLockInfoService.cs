@@ -35,15 +35,14 @@ namespace MelriRa
 
                 if (outStockLockInfo == null)
                 {
-                    // Quantities count only detail rows of this line's material, so a mixed pallet
-                    // locks just its matching part; BatchNo takes the first detail row whatever
-                    // its material.
+                    // Quantities and BatchNo come only from detail rows of this line's material,
+                    // so a mixed pallet locks just its matching part.
                     outStockLockInfo = new Dt_OutStockLockInfo
                     {
                         PalletCode = item.PalletCode,
                         AssignQuantity = item.Details.Where(x => x.MaterielCode == outboundOrderDetail.MaterielCode).Sum(x => x.OutboundQuantity),
                         MaterielCode = outboundOrderDetail.MaterielCode,
-                        BatchNo = item.Details.Select(x=>x.BatchNo).FirstOrDefault(),
+                        BatchNo = item.Details.Where(x => x.MaterielCode == outboundOrderDetail.MaterielCode).Select(x=>x.BatchNo).FirstOrDefault(),
                         LocationCode = item.LocationCode,
                         MaterielName = outboundOrderDetail.MaterielName,
                         OrderDetailId = outboundOrderDetail.Id,

@@ -3,7 +3,7 @@ using DORDEBEX_Core.Enums;
 using DORDEBEX_Example;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_Model.Models;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 using Microsoft.Extensions.DependencyInjection;
 
 // A caller's part: a new database at each start and a little basic data, then through

@@ -1,6 +1,6 @@
 using DORDEBEX_Core;
 using DORDEBEX_Core.BaseServices;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 
 namespace DORDEBEX.Tests
 {

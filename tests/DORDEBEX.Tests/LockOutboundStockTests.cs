@@ -4,7 +4,7 @@ using DORDEBEX_IBasicRepository;
 using DORDEBEX_IRecordRepository;
 using DORDEBEX_IStockRepository;
 using DORDEBEX_Model.Models;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 
 namespace DORDEBEX.Tests
 {

@@ -2,7 +2,7 @@ using DORDEBEX_Core;
 using DORDEBEX_Core.Enums;
 using DORDEBEX_Core.Helper;
 using DORDEBEX_Model.Models;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 
 namespace DORDEBEX.Tests
 {

@@ -3,7 +3,7 @@ using DORDEBEX_Core.Helper;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_IRecordRepository;
 using DORDEBEX_IStockRepository;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 
 namespace DORDEBEX.Tests
 {

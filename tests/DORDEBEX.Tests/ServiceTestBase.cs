@@ -5,7 +5,7 @@ using DORDEBEX_Example;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_IOutboundRepository;
 using DORDEBEX_Model.Models;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DORDEBEX.Tests

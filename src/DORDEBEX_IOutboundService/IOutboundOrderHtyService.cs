@@ -2,7 +2,7 @@ using DORDEBEX_Core.BaseServices;
 using DORDEBEX_IOutboundRepository;
 using DORDEBEX_Model.Models;
 
-namespace MelriRa
+namespace DORDEBEX_IOutboundService
 {
     public interface IOutboundOrderHtyService : IService<Dt_OutboundOrder_Hty>
     {

@@ -10,11 +10,11 @@ using DORDEBEX_Core.Utilities;
 using DORDEBEX_DTO.Outbound;
 using DORDEBEX_IBasicService;
 using DORDEBEX_IOutboundRepository;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 using DORDEBEX_IStockService;
 using DORDEBEX_Model.Models;
 
-namespace LorriTro
+namespace DORDEBEX_OutboundService
 {
     public class OutboundOrderService : ServiceBase<Dt_OutboundOrder, IOutboundOrderRepository>, IOutboundOrderService
     {

@@ -1,4 +1,4 @@
-namespace MelriRa
+namespace DORDEBEX_IOutboundService
 {
     public interface IOutboundService
     {

@@ -1,9 +1,9 @@
 using DORDEBEX_Core.BaseServices;
 using DORDEBEX_IOutboundRepository;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 using DORDEBEX_Model.Models;
 
-namespace LorriTro
+namespace DORDEBEX_OutboundService
 {
     /// <summary>
     /// Service over outbound order history records; adds only a typed Repository accessor to the

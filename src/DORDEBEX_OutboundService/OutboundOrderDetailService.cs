@@ -17,13 +17,13 @@ using DORDEBEX_DTO.Stock;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_IBasicService;
 using DORDEBEX_IOutboundRepository;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 using DORDEBEX_IRecordService;
 using DORDEBEX_IStockRepository;
 using DORDEBEX_IStockService;
 using DORDEBEX_Model.Models;
 
-namespace LorriTro
+namespace DORDEBEX_OutboundService
 {
     /// <summary>
     /// 出库单明细表服务实现

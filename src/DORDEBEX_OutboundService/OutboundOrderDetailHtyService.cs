@@ -1,9 +1,9 @@
 using DORDEBEX_Core.BaseServices;
 using DORDEBEX_Model.Models;
 using DORDEBEX_IOutboundRepository;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 
-namespace LorriTro
+namespace DORDEBEX_OutboundService
 {
     /// <summary>
     /// Stores history rows of outbound order lines; adds no behaviour beyond the base service.

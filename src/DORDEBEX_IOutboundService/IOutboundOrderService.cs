@@ -4,7 +4,7 @@ using DORDEBEX_DTO.Outbound;
 using DORDEBEX_IOutboundRepository;
 using DORDEBEX_Model.Models;
 
-namespace MelriRa
+namespace DORDEBEX_IOutboundService
 {
     public interface IOutboundOrderService : IService<Dt_OutboundOrder>
     {

@@ -1,12 +1,11 @@
 using DORDEBEX_Core.BaseServices;
 using DORDEBEX_IOutboundRepository;
 using DORDEBEX_Model.Models;
-using MelriRa;
 using DORDEBEX_Core.Helper;
 using DORDEBEX_Core.Enums;
 using DORDEBEX_Common.StockEnum;
 
-namespace MelriRa
+namespace DORDEBEX_IOutboundService
 {
     /// <summary>
     /// Builds outbound lock records that reserve stock pallets for outbound order lines; a null

@@ -5,7 +5,7 @@ using DORDEBEX_DTO.Stock;
 using DORDEBEX_IOutboundRepository;
 using DORDEBEX_Model.Models;
 
-namespace MelriRa
+namespace DORDEBEX_IOutboundService
 {
     public interface IOutboundOrderDetailService : IService<Dt_OutboundOrderDetail>
     {

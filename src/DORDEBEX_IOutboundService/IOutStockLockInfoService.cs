@@ -3,7 +3,7 @@ using DORDEBEX_Core.Enums;
 using DORDEBEX_IOutboundRepository;
 using DORDEBEX_Model.Models;
 
-namespace MelriRa
+namespace DORDEBEX_IOutboundService
 {
     public interface IOutStockLockInfoService : IService<Dt_OutStockLockInfo>
     {

@@ -5,11 +5,11 @@ using DORDEBEX_Core.Helper;
 using DORDEBEX_DTO.Outbound;
 using DORDEBEX_IBasicRepository;
 using DORDEBEX_IOutboundRepository;
-using MelriRa;
+using DORDEBEX_IOutboundService;
 using DORDEBEX_IStockRepository;
 using DORDEBEX_Model.Models;
 
-namespace LorriTro
+namespace DORDEBEX_OutboundService
 {
     /// <summary>
     /// Groups the outbound detail, order and stock lock services so callers get all three from one

@@ -94,7 +94,7 @@ namespace DORDEBEX_OutboundService
                 var validateResult = CheckOutboundOrderAddData(orderAddDTO);
                 if (!validateResult.success)
                 {
-                    return webResponse = WebResponseContent.Instance.Error(validateResult.message);
+                    return WebResponseContent.Instance.Error(validateResult.message);
                 }
 
                 var outboundOrder = _mapper.Map<Dt_OutboundOrder>(orderAddDTO);
@@ -106,7 +106,7 @@ namespace DORDEBEX_OutboundService
                 outboundOrder.OrderStatus = InboundStatusEnum.ReceiveOrder.ObjToInt();
                 // Inserts the header and its Details lines together through SqlSugar navigation
                 // insert; the returned flag is not checked, so OK is sent regardless.
-                bool ret = BaseDal.Db.InsertNav(outboundOrder).Include(x => x.Details).ExecuteCommand();
+                BaseDal.Db.InsertNav(outboundOrder).Include(x => x.Details).ExecuteCommand();
                 webResponse = WebResponseContent.Instance.OK();
             }
             catch (Exception ex)

@@ -132,7 +132,7 @@ namespace DORDEBEX_OutboundService
                 // chosen material, because the whole location is reserved.
                 var curStockInfos = _stockService.StockInfoService.Repository.QueryData(x => x.LocationCode == stockSelectView.LocationCode);
                 curStockInfos.ForEach(x => x.StockStatus = StockStatusEmun.出库锁定.ObjToInt());
-                outboundOrder.OrderStatus = OutboundStatusEnum.收货 .ObjToInt();
+                outboundOrder.OrderStatus = OutboundStatusEnum.收货.ObjToInt();
                 outStockLockInfo.AddRange(_outStockLockInfoService.GetOutStockLockInfo(outboundOrder, item, curStockInfos, batchNo: stockSelectView.BatchNo));
                 stockInfos.AddRange(curStockInfos);
                 locationCodes.Add(stockSelectView.LocationCode);
@@ -264,10 +264,10 @@ namespace DORDEBEX_OutboundService
             {
                 var useableStocks = _stockService.StockInfoService.GetUseableStocks(outboundOrderDetail.MaterielCode);
                 useableStocks = useableStocks.Where(x => !outStocks.Select(v => v.Id).Contains(x.Id)).ToList();
-                var assigntStocks = _stockService.StockInfoService.GetOutboundStocks(useableStocks, outboundOrderDetail.MaterielCode, surplusQuantity, out decimal surplusQuantity1);
-                // surplusQuantity1 is what GetOutboundStocks could not cover, so only the covered
+                var assigntStocks = _stockService.StockInfoService.GetOutboundStocks(useableStocks, outboundOrderDetail.MaterielCode, surplusQuantity, out decimal residueQuantity);
+                // residueQuantity is what GetOutboundStocks could not cover, so only the covered
                 // difference is added. Example: need 5, 2 left over gives +3.
-                outboundOrderDetail.LockQuantity += surplusQuantity - surplusQuantity1;
+                outboundOrderDetail.LockQuantity += surplusQuantity - residueQuantity;
                 outStocks.AddRange(assigntStocks);
             }
             // A partly covered line stays in the allocating state, so it can be locked again
